@@ -89,11 +89,24 @@ public class IdleGameTests
     {
         PlayUntil(() => int.Parse(Game.textTotalParSec.text) >= 100000);
         for (int second = 0; second < 100000 && !Application.quitAsked; second++)
+        {
             player.Frame(1);
+            player.Press("buy 0");
+        }
         string total = Game.textTotal.text;
         player.Frame(1);
         Assert.True(Application.quitAsked);
         Assert.Equal(total, Game.textTotal.text);
         Assert.True(int.Parse(total) > int.MaxValue - 200000);
+        Assert.Equal(["65536", "463"], [Game.textPerClick.text, Game.textAddMultiplicateur.text]);
+        // Where Quit does not stop the game: after a restart, income times the multiplier passes int range.
+        Play("restart");
+        for (int second = 0; second < 20000; second++)
+            foreach (string line in new[] { "click", "buy 1", "buy 9" })
+            {
+                player.Frame(1);
+                player.Press(line);
+            }
+        Assert.True(int.Parse(Game.textTotal.text) >= 0);
     }
 }

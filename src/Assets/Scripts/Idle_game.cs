@@ -64,7 +64,7 @@ public class Idle_game : MonoBehaviour
     {
         if (timeSinceLastMoneyParSec >= tempsAvUpdtMontant)
         {
-            int plusMoins = (int)Mathf.Ceil(montantParSec * tempsAvUpdtMontant) * multiplicateur;
+            int plusMoins = (int)System.Math.Min((long)Mathf.Ceil(montantParSec * tempsAvUpdtMontant) * multiplicateur, maxIntValue);
             if (!isTotalMaxed(plusMoins))
                 montantTotal += plusMoins;
             timeSinceLastMoneyParSec = 0;
@@ -110,7 +110,7 @@ public class Idle_game : MonoBehaviour
     {
         if (timeSinceLastClick > deltaLimitAutoClick)
         {
-            int plusMoins = tblValBtn[0] * multiplicateur;
+            int plusMoins = (int)System.Math.Min((long)tblValBtn[0] * multiplicateur, maxIntValue);
             if (!isTotalMaxed(plusMoins))
                 montantTotal += plusMoins;
             timeSinceLastClick = 0;
@@ -132,15 +132,15 @@ public class Idle_game : MonoBehaviour
         }
         else
         {
-            prixUpgrade[i] = tblValBtn[i] * tblValBtn[i];
+            prixUpgrade[i] = (int)System.Math.Min((long)tblValBtn[i] * tblValBtn[i], maxIntValue);
             int valAv = prixUpgrade[i] / baseValBtn[i];
             prixs[i].text = prixUpgrade[i].ToString() + " - (" + valAv.ToString() + "/u)";
         }
     }
 
-    private int PrixTotal()
+    private long PrixTotal()
     {
-        int total = 0;
+        long total = 0;
         foreach(int prix in prixUpgrade)
         {
             total += prix;
