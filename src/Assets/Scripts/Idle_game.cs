@@ -64,9 +64,9 @@ public class Idle_game : MonoBehaviour
     {
         if (timeSinceLastMoneyParSec >= tempsAvUpdtMontant)
         {
-            int plusMoins = (int)System.Math.Min((long)Mathf.Ceil(montantParSec * tempsAvUpdtMontant) * multiplicateur, maxIntValue);
-            if (!isTotalMaxed(plusMoins))
-                montantTotal += plusMoins;
+            int ajout = (int)System.Math.Min((long)Mathf.Ceil(montantParSec * tempsAvUpdtMontant) * multiplicateur, maxIntValue);
+            if (!isTotalMaxed(ajout))
+                montantTotal += ajout;
             timeSinceLastMoneyParSec = 0;
         }
     }
@@ -110,9 +110,9 @@ public class Idle_game : MonoBehaviour
     {
         if (timeSinceLastClick > deltaLimitAutoClick)
         {
-            int plusMoins = (int)System.Math.Min((long)tblValBtn[0] * multiplicateur, maxIntValue);
-            if (!isTotalMaxed(plusMoins))
-                montantTotal += plusMoins;
+            int ajout = (int)System.Math.Min((long)tblValBtn[0] * multiplicateur, maxIntValue);
+            if (!isTotalMaxed(ajout))
+                montantTotal += ajout;
             timeSinceLastClick = 0;
         }
     }
