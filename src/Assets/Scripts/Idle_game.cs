@@ -121,20 +121,20 @@ public class Idle_game : MonoBehaviour
     {
         int basePrix;
         int red;
-        int valAvSelect;
+        int prixParUnite;
         if(i > 0)
         {
             basePrix = tblValBtn[i] * 4;
             red = (int)(basePrix * reducPourcent*i);
             prixUpgrade[i] = basePrix - red;
-            valAvSelect = prixUpgrade[i] / baseValBtn[i];
-            prixs[i].text = prixUpgrade[i].ToString() + " - (" + valAvSelect.ToString() + "/u)";
+            prixParUnite = prixUpgrade[i] / baseValBtn[i];
+            prixs[i].text = prixUpgrade[i].ToString() + " - (" + prixParUnite.ToString() + "/u)";
         }
         else
         {
             prixUpgrade[i] = (int)System.Math.Min((long)tblValBtn[i] * tblValBtn[i], maxIntValue);
-            int valAv = prixUpgrade[i] / baseValBtn[i];
-            prixs[i].text = prixUpgrade[i].ToString() + " - (" + valAv.ToString() + "/u)";
+            prixParUnite = prixUpgrade[i] / baseValBtn[i];
+            prixs[i].text = prixUpgrade[i].ToString() + " - (" + prixParUnite.ToString() + "/u)";
         }
     }
 
